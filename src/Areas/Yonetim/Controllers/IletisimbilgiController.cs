@@ -61,7 +61,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
         {
             try
             {
-                db.Entry(ak).State = System.Data.EntityState.Modified;
+                db.Entry(ak).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
                 return RedirectToAction("/Index");
             }

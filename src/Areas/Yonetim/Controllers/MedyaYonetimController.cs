@@ -243,7 +243,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
                 // Marks every column modified, so fields missing from the form are written as
                 // their default values.
-                db.Entry(ak).State = System.Data.EntityState.Modified;
+                db.Entry(ak).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
 
                 return RedirectToAction("/VideoYukle", new { tk = tk, sid = sid, kd = kd });

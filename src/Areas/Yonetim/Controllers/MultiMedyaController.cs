@@ -188,7 +188,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
                 // The whole posted entity overwrites the stored row, including fields the form
                 // does not send.
-                db.Entry(ak).State = System.Data.EntityState.Modified;
+                db.Entry(ak).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
 
                 return RedirectToAction("/Video");

@@ -62,7 +62,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
             {
                 // Saves every column of the posted record, so the form must send all fields, SeoId
                 // included.
-                db.Entry(ak).State = System.Data.EntityState.Modified;
+                db.Entry(ak).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
                 return RedirectToAction("/Index");
             }

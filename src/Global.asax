@@ -1,0 +1,1 @@
+<%@ Application Inherits="LorviVik.MvcApplication" Language="C#" %>

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Http;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace LorviVik.Tests
+{
+    /// <summary>The site started by ./run.sh, as a browser uses it, and MariaDB as the mysql client reads it.</summary>
+    public class Site
+    {
+        public const string Password = "Yonetim.2026";
+        private readonly HttpClient client;
+
+        public Site(bool signedIn = false)
+        {
+            var handler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false };
+            client = new HttpClient(handler) { BaseAddress = new Uri("http://127.0.0.1:8080") };
+            if (signedIn)
+            {
+                Assert.Equal(HttpStatusCode.Found, Post("/Account/LogOn", "UserName", "admin", "Password", Password).StatusCode);
+            }
+        }
+
+        public HttpResponseMessage Get(string url)
+        {
+            return client.GetAsync(url).Result;
+        }
+
+        public string Text(string url)
+        {
+            var response = Get(url);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Posts name, value, name, value... as a form.</summary>
+        public HttpResponseMessage Post(string url, params string[] fields)
+        {
+            var form = new List<KeyValuePair<string, string>>();
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
+            }
+            return client.PostAsync(url, new FormUrlEncodedContent(form)).Result;
+        }
+
+        public HttpResponseMessage Post(string url, HttpContent content)
+        {
+            return client.PostAsync(url, content).Result;
+        }
+
+        public static string Body(HttpResponseMessage response)
+        {
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
+        public static string Sql(string query)
+        {
+            var start = new ProcessStartInfo("mysql", "-N -B lorvivik") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            using (var mysql = Process.Start(start))
+            {
+                mysql.StandardInput.Write(query);
+                mysql.StandardInput.Close();
+                string output = mysql.StandardOutput.ReadToEnd().Trim();
+                mysql.WaitForExit();
+                Assert.Equal(0, mysql.ExitCode);
+                return output;
+            }
+        }
+    }
+}
