@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Text;
+using System.Threading;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -56,6 +59,21 @@ namespace LorviVik.Tests
         public static string Body(HttpResponseMessage response)
         {
             return response.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>The last message that the SMTP sink printed, headers and decoded body.</summary>
+        public static string LastMail()
+        {
+            string log = "";
+            for (int i = 0; i < 50 && !log.EndsWith("END MESSAGE ------------\n"); i++)
+            {
+                Thread.Sleep(100);
+                log = File.ReadAllText("/tmp/lorvivik/mail.log");
+            }
+            string message = log.Substring(log.LastIndexOf("---------- MESSAGE FOLLOWS"));
+            int split = message.IndexOf("\n\n");
+            string head = message.Substring(0, split), body = message.Substring(split, message.LastIndexOf("------------ END") - split);
+            return head + (head.Contains("base64") ? Encoding.UTF8.GetString(Convert.FromBase64String(body)) : body);
         }
 
         public static string Sql(string query)
