@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -16,6 +19,7 @@ namespace LorviVik.Tests
     public class Site
     {
         public const string Password = "Yonetim.2026";
+        public static readonly string Src = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../src/"));
         private readonly HttpClient client;
 
         public Site(bool signedIn = false)
@@ -51,9 +55,65 @@ namespace LorviVik.Tests
             return client.PostAsync(url, new FormUrlEncodedContent(form)).Result;
         }
 
+        /// <summary>The fields that a page's form would submit unchanged.</summary>
+        public Dictionary<string, string> Form(string url)
+        {
+            string html = Text(url);
+            var fields = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(html, "<input ([^>]*)name=\"(\\w+)\"[^>]*value=\"([^\"]*)\""))
+            {
+                if (!input.Value.Contains("checkbox") || input.Groups[1].Value.Contains("checked"))
+                {
+                    if (!fields.ContainsKey(input.Groups[2].Value))
+                    {
+                        fields[input.Groups[2].Value] = WebUtility.HtmlDecode(input.Groups[3].Value);
+                    }
+                }
+            }
+            foreach (Match select in Regex.Matches(html, "<select id=\"\\w+\" name=\"(\\w+)\">(.*?)</select>", RegexOptions.Singleline))
+            {
+                var option = Regex.Match(select.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+                fields[select.Groups[1].Value] = (option.Success ? option : Regex.Match(select.Groups[2].Value, "value=\"([^\"]*)\"")).Groups[1].Value;
+            }
+            return fields;
+        }
+
+        public HttpResponseMessage Post(string url, Dictionary<string, string> fields)
+        {
+            return Post(url, new FormUrlEncodedContent(fields));
+        }
+
         public HttpResponseMessage Post(string url, HttpContent content)
         {
             return client.PostAsync(url, content).Result;
+        }
+
+        /// <summary>The redirect's target, with the doubled slash of RedirectToAction("/Index") folded as nginx does.</summary>
+        public static string Location(HttpResponseMessage response)
+        {
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            return response.Headers.Location.OriginalString.Replace("//", "/");
+        }
+
+        /// <summary>A multipart form with the upload under "File" and name, value... fields.</summary>
+        public static MultipartFormDataContent Upload(string fileName, byte[] data, params string[] fields)
+        {
+            var content = new MultipartFormDataContent { { new ByteArrayContent(data), "File", fileName } };
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                content.Add(new StringContent(fields[i + 1]), fields[i]);
+            }
+            return content;
+        }
+
+        public static byte[] Png(int width, int height)
+        {
+            using (var bitmap = new Bitmap(width, height))
+            using (var stream = new MemoryStream())
+            {
+                bitmap.Save(stream, ImageFormat.Png);
+                return stream.ToArray();
+            }
         }
 
         public static string Body(HttpResponseMessage response)

@@ -77,6 +77,7 @@ namespace LorviVik.Models
 
     public class iletisimbilgileriSet
     {
+        [Key]
         public int id { get; set; }
         public string Adres { get; set; }
         public string Telefon { get; set; }
