@@ -20,6 +20,7 @@ dotnet build src -nologo -v q
 pgrep -f "aiosmtpd -n -l 127.0.0.1:2525" >/dev/null ||
     (/usr/bin/python3 -u -m aiosmtpd -n -l 127.0.0.1:2525 >>/tmp/lorvivik/mail.log 2>&1 &)
 pkill -f fastcgi-mono-server4 || true
+while pgrep -f fastcgi-mono-server4 >/dev/null; do sleep 0.5; done
 (fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 >/tmp/lorvivik/site.log 2>&1 &)
 nginx -p "$PWD/" -c nginx.conf -s stop 2>/dev/null || true
 sleep 1
