@@ -21,12 +21,14 @@ pgrep -f "aiosmtpd -n -l 127.0.0.1:2525" >/dev/null ||
     (/usr/bin/python3 -u -m aiosmtpd -n -l 127.0.0.1:2525 >>/tmp/lorvivik/mail.log 2>&1 &)
 pkill -f fastcgi-mono-server4 || true
 while pgrep -f fastcgi-mono-server4 >/dev/null; do sleep 0.5; done
-(fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 >/tmp/lorvivik/site.log 2>&1 &)
+rm -f /tmp/lorvivik/fastcgi.sock
+(umask 000; fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=unix:/tmp/lorvivik/fastcgi.sock >/tmp/lorvivik/site.log 2>&1 &)
 nginx -p "$PWD/" -c nginx.conf -s stop 2>/dev/null || true
 sleep 1
 nginx -p "$PWD/" -c nginx.conf
 for i in $(seq 90); do
     [ "$(curl -s -o /dev/null -w '%{http_code}' http://127.0.0.1:8080/)" = 200 ] && break
+    [ "$i" = 90 ] && { tail -20 /tmp/lorvivik/site.log; exit 1; }
     sleep 2
 done
 echo "site: http://127.0.0.1:8080 (sign-in: admin / Yonetim.2026)"
