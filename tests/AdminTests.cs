@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using Xunit;
@@ -26,10 +27,11 @@ namespace LorviVik.Tests
             var form = site.Form("/Yonetim/Icerik/IcerikDuzenle?hbrid=" + row[0]);
             form["IcerikBaslik"] = baslik + " yeni";
             Assert.Equal("/Yonetim/Icerik/" + liste, Location(site.Post("/Yonetim/Icerik/IcerikDuzenle?hbrid=" + row[0], form)));
+            Assert.Equal(HttpStatusCode.NotFound, site.Get("/Yonetim/Icerik/IcerikSil?hbrid=" + row[0]).StatusCode);
             Assert.Contains(baslik + " yeni", site.Text("/Yonetim/Icerik/" + liste));
             Assert.Equal(row[1] + "\t" + kod, Sql("SELECT IcerikKod, TabloKodu FROM BilgiSet WHERE IcerikId = " + row[0]));
 
-            Assert.Equal("/Yonetim/Icerik/" + liste, Location(site.Get("/Yonetim/Icerik/IcerikSil?hbrid=" + row[0])));
+            Assert.Equal("/Yonetim/Icerik/" + liste, Location(site.Delete("/Yonetim/Icerik/" + liste, "/Yonetim/Icerik/IcerikSil?hbrid=" + row[0])));
             Assert.DoesNotContain(baslik, site.Text("/Yonetim/Icerik/" + liste));
         }
 
@@ -45,10 +47,10 @@ namespace LorviVik.Tests
             Assert.Contains(ad + " yeni", site.Text("/Yonetim/Icerik/Kategori"));
 
             Location(site.Post("/Yonetim/Icerik/IcerikEkle", "TabloKodu", "Hz", "KategoriId", id, "IcerikBaslik", ad));
-            Location(site.Get("/Yonetim/Icerik/KategoriSil?hbrid=" + id));
+            Location(site.Delete("/Yonetim/Icerik/Kategori", "/Yonetim/Icerik/KategoriSil?hbrid=" + id));
             Assert.Equal(ad + " yeni", Sql("SELECT KategoriAd FROM KategoriSet WHERE KategoriId = " + id));
             Sql("DELETE FROM BilgiSet WHERE KategoriId = " + id);
-            Location(site.Get("/Yonetim/Icerik/KategoriSil?hbrid=" + id));
+            Location(site.Delete("/Yonetim/Icerik/Kategori", "/Yonetim/Icerik/KategoriSil?hbrid=" + id));
             Assert.Equal("0", Sql("SELECT COUNT(*) FROM KategoriSet WHERE KategoriId = " + id));
         }
 
@@ -78,7 +80,7 @@ namespace LorviVik.Tests
             Location(site.Post("/Yonetim/iletisimbilgi/iletisimDuzenle/" + id, form));
             Assert.Contains("<td>Bursa</td>", site.Text("/Yonetim/iletisimbilgi"));
             Assert.Equal("Bursa\t2", Sql("SELECT Adres, Telefon FROM iletisimbilgileriSet"));
-            Location(site.Get("/Yonetim/iletisimbilgi/iletisimSil/" + id));
+            Location(site.Delete("/Yonetim/iletisimbilgi", "/Yonetim/iletisimbilgi/iletisimSil/" + id));
             Assert.Equal("0", Sql("SELECT COUNT(*) FROM iletisimbilgileriSet"));
         }
 
@@ -89,7 +91,7 @@ namespace LorviVik.Tests
             string id = Sql($"INSERT INTO iletisimFormuSet (iltad, iltmesaj) VALUES ('{mark}', 'Merhaba'); SELECT LAST_INSERT_ID();");
             Assert.Contains(mark, site.Text("/Yonetim/iletisimbilgi/iletisimFormu"));
             Assert.Contains("Merhaba", site.Text("/Yonetim/iletisimbilgi/iletisimDetay/" + id));
-            Assert.Equal("/Yonetim/iletisimbilgi/iletisimFormu", Location(site.Get("/Yonetim/iletisimbilgi/iletisimFormSil/" + id)));
+            Assert.Equal("/Yonetim/iletisimbilgi/iletisimFormu", Location(site.Delete("/Yonetim/iletisimbilgi/iletisimFormu", "/Yonetim/iletisimbilgi/iletisimFormSil/" + id)));
             Assert.Equal("0", Sql("SELECT COUNT(*) FROM iletisimFormuSet WHERE iltId = " + id));
         }
 
@@ -106,7 +108,7 @@ namespace LorviVik.Tests
             Location(site.Post("/Yonetim/KurumsalBilgi/KurumsalDuzenle/" + id, form));
             Assert.Contains("Mission", site.Text("/Yonetim/KurumsalBilgi"));
             Assert.Equal("Mission\tMetin", Sql("SELECT HakkimizdaBaslik, HakkimizdaIcerik FROM HakkimizdaSet WHERE HakkimizdaId = " + id));
-            Location(site.Get("/Yonetim/KurumsalBilgi/KurumsalSil/" + id));
+            Location(site.Delete("/Yonetim/KurumsalBilgi", "/Yonetim/KurumsalBilgi/KurumsalSil/" + id));
             Assert.Equal("0", Sql("SELECT COUNT(*) FROM HakkimizdaSet WHERE HakkimizdaId = " + id));
         }
 
@@ -123,7 +125,7 @@ namespace LorviVik.Tests
             Location(site.Post("/Yonetim/Seo/SeoDuzenle/" + id, form));
             Assert.Contains("Servis", site.Text("/Yonetim/Seo"));
             Assert.Equal("Servis\tTanim\ta", Sql("SELECT Baslik, Tanim, Keyword FROM SeoSet"));
-            Location(site.Get("/Yonetim/Seo/SeoSil/" + id));
+            Location(site.Delete("/Yonetim/Seo", "/Yonetim/Seo/SeoSil/" + id));
             Assert.Equal("0", Sql("SELECT COUNT(*) FROM SeoSet"));
         }
 
@@ -142,10 +144,10 @@ namespace LorviVik.Tests
 
             var form = site.Form("/Yonetim/Slider/SliderDuzenle?sdrId=" + row[0]);
             form["SliderLink"] = "/iletisim";
-            Location(site.Post("/Yonetim/Slider/SliderDuzenle?sdrId=" + row[0], form));
+            Location(site.Post("/Yonetim/Slider/SliderDuzenle?sdrId=" + row[0], Upload("not.txt", Encoding.ASCII.GetBytes("metin"), form.SelectMany(f => new[] { f.Key, f.Value }).ToArray())));
             Assert.Equal(row[1] + "\t/iletisim", Sql("SELECT SliderResim, SliderLink FROM SliderSet WHERE SliderId = " + row[0]));
 
-            Location(site.Get("/Yonetim/Slider/SliderSil?sdrId=" + row[0]));
+            Location(site.Delete("/Yonetim/Slider", "/Yonetim/Slider/SliderSil?sdrId=" + row[0]));
             Assert.False(File.Exists(file));
         }
     }

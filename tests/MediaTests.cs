@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Text;
 using LorviVik.Models;
 using Xunit;
 using static LorviVik.Tests.Site;
@@ -24,6 +25,10 @@ namespace LorviVik.Tests
         {
             string sid = Sql("INSERT INTO BilgiSet (IcerikKod, TabloKodu, IcerikBaslik) VALUES (77, 'Ha', 'Yeni Ürün'); SELECT LAST_INSERT_ID();");
             string page = $"/Yonetim/MedyaYonetim/ResimYukle?tk=Ha&sid={sid}&kd=77";
+            int files = Directory.GetFiles(Src + "Content/Upload/Resim/", "*", SearchOption.AllDirectories).Length;
+            Location(site.Post($"/Yonetim/MedyaYonetim/ResimEkle?tk=Ha&sid={sid}&kd=77", Upload("a.aspx", Png(10, 10))));
+            site.Post($"/Yonetim/MedyaYonetim/ResimEkle?tk=Ha&sid={sid}&kd=77", Upload("c.png", Encoding.ASCII.GetBytes("metin")));
+            Assert.Equal(files, Directory.GetFiles(Src + "Content/Upload/Resim/", "*", SearchOption.AllDirectories).Length);
             for (int i = 0; i < 2; i++)
             {
                 Assert.StartsWith("/Yonetim/MedyaYonetim/ResimYukle", Location(site.Post($"/Yonetim/MedyaYonetim/ResimEkle?tk=Ha&sid={sid}&kd=77", Upload("a.png", Png(800, 400)))));
@@ -41,7 +46,7 @@ namespace LorviVik.Tests
             Location(site.Get($"/Yonetim/MedyaYonetim/ResimSec?hbrid={second[0]}&tk=Ha&sid={sid}&kd=77"));
             Assert.Equal("0\n1", Sql($"SELECT Siralama FROM ResimSet WHERE icerikId = {sid} AND TabloKodu = 'Ha' ORDER BY ResimId"));
 
-            Location(site.Get($"/Yonetim/MedyaYonetim/ResimSil?hbrid={first[0]}&tk=Ha&sid={sid}&kd=77"));
+            Location(site.Delete(page, $"/Yonetim/MedyaYonetim/ResimSil?hbrid={first[0]}&tk=Ha&sid={sid}&kd=77"));
             Assert.Equal("0", Sql("SELECT COUNT(*) FROM ResimSet WHERE ResimId = " + first[0]));
             Assert.False(File.Exists(Src + "Content/Upload/Resim/Buyuk/" + first[1]));
             Assert.False(File.Exists(Src + "Content/Upload/Resim/Kucuk/" + first[1]));
@@ -51,6 +56,10 @@ namespace LorviVik.Tests
         public void GalleryPicturesGetTwoCopiesAndGoTogether()
         {
             string sid = new Random().Next(100000, 999999).ToString();
+            int files = Directory.GetFiles(Src + "Content/Upload/Resim/", "*", SearchOption.AllDirectories).Length;
+            Location(site.Post($"/Yonetim/MultiMedya/ResimEkle?tk=Gl&sid={sid}", Upload("a.aspx", Png(10, 10))));
+            site.Post($"/Yonetim/MultiMedya/ResimEkle?tk=Gl&sid={sid}", Upload("c.png", Encoding.ASCII.GetBytes("metin")));
+            Assert.Equal(files, Directory.GetFiles(Src + "Content/Upload/Resim/", "*", SearchOption.AllDirectories).Length);
             Location(site.Post($"/Yonetim/MultiMedya/ResimEkle?tk=Gl&sid={sid}", Upload("b.png", Png(300, 300), "ResimAd", "Galeri")));
             string link = Sql($"SELECT ResimLink FROM ResimSet WHERE TabloKodu = 'Gl' AND icerikId = {sid}");
             Assert.Equal(new Size(700, 465), SizeOf(Src + "Content/Upload/Resim/Buyuk/" + link));
@@ -58,14 +67,14 @@ namespace LorviVik.Tests
             Assert.Contains($"MMResimYukle?tk=Gl&amp;sid={sid}", site.Text("/Yonetim/MultiMedya/Resim"));
             Assert.Contains(link, site.Text($"/Yonetim/MultiMedya/MMResimYukle?tk=Gl&sid={sid}"));
 
-            Location(site.Get($"/Yonetim/MultiMedya/AllResimSil?tk=Gl&sid={sid}"));
+            Location(site.Delete("/Yonetim/MultiMedya/Resim", $"/Yonetim/MultiMedya/AllResimSil?tk=Gl&sid={sid}"));
             Assert.Equal("0", Sql($"SELECT COUNT(*) FROM ResimSet WHERE TabloKodu = 'Gl' AND icerikId = {sid}"));
             Assert.False(File.Exists(Src + "Content/Upload/Resim/Buyuk/" + link));
         }
 
         [Theory]
-        [InlineData("/Yonetim/MedyaYonetim/VideoYukle?tk=Hz&sid=5&kd=55", "/Yonetim/MedyaYonetim/VideoDuzenle?tk=Hz&sid=5&kd=55&hbrid=", "/Yonetim/MedyaYonetim/VideoSil?tk=Hz&sid=5&kd=55&hbrid=")]
-        [InlineData("/Yonetim/MultiMedya/Video", "/Yonetim/MultiMedya/VideoDuzenle?tk=&sid=0&hbrid=", "/Yonetim/MultiMedya/VideoSil?tk=&sid=0&hbrid=")]
+        [InlineData("/Yonetim/MedyaYonetim/VideoYukle?tk=Hz&sid=5&kd=55", "/Yonetim/MedyaYonetim/VideoDuzenle?tk=Hz&sid=5&kd=55&hbrid=", "/Yonetim/MedyaYonetim/VideoSil?hbrid={0}&tk=Hz&sid=5&kd=55")]
+        [InlineData("/Yonetim/MultiMedya/Video", "/Yonetim/MultiMedya/VideoDuzenle?tk=&sid=0&hbrid=", "/Yonetim/MultiMedya/VideoSil?hbrid={0}&sid=0")]
         public void VideoIsAddedEditedAndDeleted(string list, string edit, string delete)
         {
             string ad = "Video " + Guid.NewGuid().ToString("N");
@@ -83,7 +92,7 @@ namespace LorviVik.Tests
             Location(site.Post(edit + row[0], form));
             Assert.Equal($"<iframe></iframe>\thttps://video.example/1\t{row[1]}", Sql("SELECT VideoEmbedKod, VideoLink, IcerikKod FROM VideoSet WHERE VideoId = " + row[0]));
 
-            Location(site.Get(delete + row[0]));
+            Location(site.Delete(list, string.Format(delete, row[0])));
             Assert.Equal("0", Sql("SELECT COUNT(*) FROM VideoSet WHERE VideoId = " + row[0]));
         }
 

@@ -88,6 +88,15 @@ namespace LorviVik.Tests
             return client.PostAsync(url, content).Result;
         }
 
+        /// <summary>Submits the delete form that page shows for url, with its anti-forgery token.</summary>
+        public HttpResponseMessage Delete(string page, string url)
+        {
+            string html = Text(page);
+            Assert.Contains($"action=\"{WebUtility.HtmlEncode(url)}\"", html);
+            string token = Regex.Match(html, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]*)\"").Groups[1].Value;
+            return Post(url, "__RequestVerificationToken", token);
+        }
+
         /// <summary>The redirect's target, with the doubled slash of RedirectToAction("/Index") folded as nginx does.</summary>
         public static string Location(HttpResponseMessage response)
         {

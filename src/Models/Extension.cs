@@ -11,6 +11,11 @@ namespace LorviVik.Models
     public static class Extension
     {
         /// <summary>
+        /// The extensions, in lower case, that a picture upload may have.
+        /// </summary>
+        public static readonly string[] ResimUzantilari = { ".jpg", ".jpeg", ".png", ".gif", ".tiff" };
+
+        /// <summary>
         /// "Yeni Ürün" gives "yeni-urun": Turkish letters folded to ASCII, anything else between
         /// letters and digits becomes one hyphen.
         /// </summary>

@@ -63,9 +63,10 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 db.SaveChanges();
                 return RedirectToAction("/Kategori");
             }
-            catch
+            catch (Exception e)
             {
-                return View();
+                ModelState.AddModelError("", e.GetBaseException().Message);
+                return View(ak);
             }
         }
         //----------------------------------------------------Duzenle
@@ -83,18 +84,24 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 db.SaveChanges();
                 return RedirectToAction("/Kategori");
             }
-            catch
+            catch (Exception e)
             {
-                return View();
+                ModelState.AddModelError("", e.GetBaseException().Message);
+                return View(ak);
             }
         }
         //----------------------------------------------------Sil
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult KategoriSil(int hbrid)
         {
             var baglikontrol = db.BilgiSet.Where(x => x.KategoriId == hbrid).ToList().Count();
             if (baglikontrol == 0)
             {
                 var kayit = db.KategoriSet.Where(x => x.KategoriId == hbrid).FirstOrDefault();
+                if (kayit == null)
+                {
+                    return HttpNotFound();
+                }
 
                 db.KategoriSet.Remove(kayit);
                 db.SaveChanges();
@@ -203,9 +210,11 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 }
                 return RedirectToAction(yonlendir);
             }
-            catch
+            catch (Exception e)
             {
-                return View();
+                ModelState.AddModelError("", e.GetBaseException().Message);
+                ViewBag.KategoriId = new SelectList(db.KategoriSet, "KategoriId", "KategoriAd");
+                return View(ak);
             }
         }
         //---------------------------------------------------------------------------------Duzenle
@@ -244,18 +253,23 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 }
                 return RedirectToAction(yonlendir);
             }
-            catch
+            catch (Exception e)
             {
-
+                ModelState.AddModelError("", e.GetBaseException().Message);
                 ViewBag.KategoriId = new SelectList(db.KategoriSet, "KategoriId", "KategoriAd");
                 var hkh = db.BilgiSet.Where(x => x.IcerikId == IcerikId).FirstOrDefault();
                 return View(hkh);
             }
         }
         //---------------------------------------------------------------------------------Sil
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult IcerikSil(int hbrid)
         {
             var hkh = db.BilgiSet.Where(x => x.IcerikId == hbrid).FirstOrDefault();
+            if (hkh == null)
+            {
+                return HttpNotFound();
+            }
             var hgdelete = db.BilgiSet.Where(x => x.IcerikId != hbrid).Where(x => x.IcerikKod == hkh.IcerikKod);
             if (hgdelete.ToList().Count() == 0)
             {
@@ -355,6 +369,14 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 else if (tablokodu.TabloKodu == "Hz")
                 {
                     yonlendir = "/Hizmetler";
+                }
+                else if (tablokodu.TabloKodu == "Bb")
+                {
+                    yonlendir = "/Bilgi";
+                }
+                else if (tablokodu.TabloKodu == "Ss")
+                {
+                    yonlendir = "/SSS";
                 }
                 return RedirectToAction(yonlendir);
             }

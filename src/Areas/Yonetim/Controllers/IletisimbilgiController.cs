@@ -39,8 +39,9 @@ namespace LorviVik.Areas.Yonetim.Controllers
                     ModelState.AddModelError("Firmahata", "Daha Önce İletişim Bilgileri Kayıt işlemi Yapılmıştır. Düzenleme Yapabilirsiniz... ");
                     return RedirectToAction("/Index");
                 }
-                catch
+                catch (Exception e)
                 {
+                    ModelState.AddModelError("", e.GetBaseException().Message);
                     return View();
                 }
             }
@@ -65,14 +66,20 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 db.SaveChanges();
                 return RedirectToAction("/Index");
             }
-            catch
+            catch (Exception e)
             {
+                ModelState.AddModelError("", e.GetBaseException().Message);
                 return View();
             }
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult iletisimSil(int id)
         {
             var cs = db.iletisimbilgileriSet.Where(x => x.id == id).FirstOrDefault();
+            if (cs == null)
+            {
+                return HttpNotFound();
+            }
             db.iletisimbilgileriSet.Remove(cs);
             db.SaveChanges();
             return RedirectToAction("/Index");
@@ -90,9 +97,14 @@ namespace LorviVik.Areas.Yonetim.Controllers
             var cs = db.iletisimFormuSet.Where(x => x.iltId == id).FirstOrDefault();
             return View(cs);
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult iletisimFormSil(int id)
         {
             var cs = db.iletisimFormuSet.Where(x => x.iltId == id).FirstOrDefault();
+            if (cs == null)
+            {
+                return HttpNotFound();
+            }
             db.iletisimFormuSet.Remove(cs);
             db.SaveChanges();
             return RedirectToAction("/iletisimFormu");

@@ -42,8 +42,11 @@ namespace LorviVik.Areas.Yonetim.Controllers
                     ModelState.AddModelError("Firmahata", "Daha Önce Özgeçmiş Bilgileri Kayıt işlemi Yapılmıştır. Düzenleme Yapabilirsiniz... ");
                     return RedirectToAction("/Index");
                 }
-                catch
+                catch (Exception e)
                 {
+                    ModelState.AddModelError("", e.GetBaseException().Message);
+                    ViewBag.HakkimizdaKategoriId = new SelectList(db.HakkimizdaKategoriSet, "HakkimizdaKategoriId", "HakkimizdaKategoriTr");
+                    ViewBag.DilTurId = new SelectList(db.DilTurSet, "DilTurId", "DilTurAd");
                     return View();
                 }
             }
@@ -59,6 +62,10 @@ namespace LorviVik.Areas.Yonetim.Controllers
         public ActionResult KurumsalDuzenle(int id)
         {
             var cs = db.HakkimizdaSet.Where(x => x.HakkimizdaId == id).FirstOrDefault();
+            if (cs == null)
+            {
+                return HttpNotFound();
+            }
             ViewBag.DilTurId = new SelectList(db.DilTurSet, "DilTurId", "DilTurAd", cs.DilTurSet.DilTurId);
             return View(cs);
         }
@@ -71,17 +78,23 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 db.SaveChanges();
                 return RedirectToAction("/Index");
             }
-            catch
+            catch (Exception e)
             {
+                ModelState.AddModelError("", e.GetBaseException().Message);
                 var cs = db.HakkimizdaSet.Where(x => x.HakkimizdaId == HakkimizdaId).FirstOrDefault();
                 ViewBag.DilTurId = new SelectList(db.DilTurSet, "DilTurId", "DilTurAd", cs.DilTurSet.DilTurId);
                 return View(cs);
             }
         }
         
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult KurumsalSil(int id)
         {
             var cs = db.HakkimizdaSet.Where(x => x.HakkimizdaId == id).FirstOrDefault();
+            if (cs == null)
+            {
+                return HttpNotFound();
+            }
             db.HakkimizdaSet.Remove(cs);
             db.SaveChanges();
             return RedirectToAction("/Index");

@@ -25,7 +25,8 @@ namespace LorviVik.Areas.Yonetim.Controllers
         /// <summary>
         /// Saves an upload under a name built from the content title, writes a 700x327 large copy
         /// and a 300x140 small copy, records the row, then removes the uploaded original. With no
-        /// file, nothing is written and the user is sent back to the upload page.
+        /// file, or one without a picture's extension, nothing is written and the user is sent
+        /// back to the upload page.
         /// </summary>
         public ActionResult ResimEkle(HttpPostedFileBase file, ResimSet s, string tk, int sid, long kd, FormCollection collection)
         {
@@ -38,7 +39,10 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
                     var fileName = Path.GetFileName(file.FileName);
                     var exe = Path.GetExtension(file.FileName);
-
+                    if (!Extension.ResimUzantilari.Contains(exe.ToLowerInvariant()))
+                    {
+                        return RedirectToAction("ResimYukle", "MedyaYonetim", new { tk = tk, sid = sid, kd = kd });
+                    }
 
 
                     // For "Ur" and "Ha" the name and code come from the BilgiSet row with IcerikId
@@ -59,55 +63,60 @@ namespace LorviVik.Areas.Yonetim.Controllers
                         s.IcerikKod = HakkimdaGetir.IcerikKod;
                     }
                     // A title like "Yeni Ürün" with a .jpg upload gives a slug, an underscore, the
-                    // Unix time and ".jpg". Two uploads of the same title within the same time
-                    // unit get the same name and overwrite each other.
-                    fn = s.ResimAd.UrlSeo() + "_" + Extension.UnixTime() + exe;
+                    // Unix time, an underscore, a new GUID and ".jpg", so two uploads of the same
+                    // title within the same second still get names of their own.
+                    fn = s.ResimAd.UrlSeo() + "_" + Extension.UnixTime() + "_" + Guid.NewGuid().ToString("N") + exe;
 
                     string src = Server.MapPath("~/Content/Upload/Resim/" + fn);
 
                     file.SaveAs(src);
 
-                    // The copies are built while the original is open; the original can only be
-                    // deleted after this using block releases the file lock.
-                    using (var image = Image.FromFile(src))
+                    try
                     {
-                        var Buyuk = resimboyutlandir.FixedSize(image, 700, 327);
-                        string dest = "~/Content/Upload/Resim/Buyuk/" + fn;
-                        Buyuk.Save(Server.MapPath(dest));
-                        Buyuk.Dispose();
-
-                        //thumb
-                        var Kucuk = resimboyutlandir.FixedSize(image, 300, 140);
-                        string dummyPath = "~/Content/Upload/Resim/Kucuk/" + fn;
-                        Kucuk.Save(Server.MapPath(dummyPath));
-                        Kucuk.Dispose();
-
-
-
-                        int Sayi = 0;
-                        // The first picture for a tk/sid pair becomes the lead picture (Siralama
-                        // 1); every later one starts at 0.
-                        int byalt = db.ResimSet.Where(x => x.TabloKodu == tk).Where(x => x.icerikId == sid).ToList().Count();
-
-                        if (byalt == 0)
+                        // The copies are built while the original is open; the original can only be
+                        // deleted after this using block releases the file lock.
+                        using (var image = Image.FromFile(src))
                         {
-                            Sayi = 1;
-                        }
+                            var Buyuk = resimboyutlandir.FixedSize(image, 700, 327);
+                            string dest = "~/Content/Upload/Resim/Buyuk/" + fn;
+                            Buyuk.Save(Server.MapPath(dest));
+                            Buyuk.Dispose();
 
-                        s.Siralama = Sayi;
-                        // This replaces the code read from BilgiSet above with the posted kd
-                        // value.
-                        s.IcerikKod = kd;
-                        s.ResimLink = fn;
-                        s.icerikId = sid;
-                        s.TabloKodu = tk;
-                        db.ResimSet.Add(s);
-                        db.SaveChanges();
-                    };
+                            //thumb
+                            var Kucuk = resimboyutlandir.FixedSize(image, 300, 140);
+                            string dummyPath = "~/Content/Upload/Resim/Kucuk/" + fn;
+                            Kucuk.Save(Server.MapPath(dummyPath));
+                            Kucuk.Dispose();
 
-                    // Only the large and small copies stay on disk; the original is deleted once
-                    // the record is saved.
-                    Extension.FileDelete(fn, "~/Content/Upload/Resim/");
+
+
+                            int Sayi = 0;
+                            // The first picture for a tk/sid pair becomes the lead picture (Siralama
+                            // 1); every later one starts at 0.
+                            int byalt = db.ResimSet.Where(x => x.TabloKodu == tk).Where(x => x.icerikId == sid).ToList().Count();
+
+                            if (byalt == 0)
+                            {
+                                Sayi = 1;
+                            }
+
+                            s.Siralama = Sayi;
+                            // This replaces the code read from BilgiSet above with the posted kd
+                            // value.
+                            s.IcerikKod = kd;
+                            s.ResimLink = fn;
+                            s.icerikId = sid;
+                            s.TabloKodu = tk;
+                            db.ResimSet.Add(s);
+                            db.SaveChanges();
+                        };
+                    }
+                    finally
+                    {
+                        // Only the large and small copies stay on disk; the original is deleted
+                        // once the record is saved, or once it fails to load as an image.
+                        Extension.FileDelete(fn, "~/Content/Upload/Resim/");
+                    }
 
                 }
                 return RedirectToAction("ResimYukle", "MedyaYonetim", new { tk = tk, sid = sid, kd = kd });
@@ -116,6 +125,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
         }
 
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult ResimSil(int hbrid, int sid, string tk, long kd)
         {
             var resim = db.ResimSet.Where(x => x.ResimId == hbrid).FirstOrDefault();
@@ -209,16 +219,22 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
                 return RedirectToAction("/VideoYukle", new { tk = tk, sid = sid, kd = kd });
             }
-            catch
+            catch (Exception e)
             {
+                ModelState.AddModelError("", e.GetBaseException().Message);
                 return View();
             }
         }
 
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult VideoSil(int hbrid, int sid, string tk, long kd)
         {
             var resim = db.VideoSet.Where(x => x.VideoId == hbrid).FirstOrDefault();
+            if (resim == null)
+            {
+                return HttpNotFound();
+            }
             db.VideoSet.Remove(resim);
             db.SaveChanges();
             return RedirectToAction("/VideoYukle", new { tk = tk, sid = sid, kd = kd });
@@ -248,8 +264,9 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
                 return RedirectToAction("/VideoYukle", new { tk = tk, sid = sid, kd = kd });
             }
-            catch
+            catch (Exception e)
             {
+                ModelState.AddModelError("", e.GetBaseException().Message);
                 var item = db.VideoSet.Where(x => x.VideoId == VideoId).FirstOrDefault();
                 return View(item);
             }

@@ -25,9 +25,9 @@ namespace LorviVik.Areas.Yonetim.Controllers
         }
 
         /// <summary>
-        /// Unlike the other controller, the file name comes from tk, sid and a new GUID, so names
-        /// never depend on the title or the clock, and every upload gets a unique name. The large
-        /// copy is 700x465 and the small one 300x199.
+        /// Unlike the other controller, the file name comes from tk, sid and a new GUID alone, with
+        /// no title or clock in it, and every upload gets a unique name. The large copy is 700x465
+        /// and the small one 300x199.
         /// </summary>
         public ActionResult ResimEkle(HttpPostedFileBase file, ResimSet s, string tk, int sid, FormCollection collection)
         {
@@ -40,44 +40,52 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
                     var fileName = Path.GetFileName(file.FileName);
                     var exe = Path.GetExtension(file.FileName);
+                    if (!Extension.ResimUzantilari.Contains(exe.ToLowerInvariant()))
+                    {
+                        return RedirectToAction("MMResimYukle", "MultiMedya", new { tk = tk, sid = sid });
+                    }
 
-
-                    fn = tk + "_" + sid.ToString() + "_" + System.Guid.NewGuid().ToString() + exe;
+                    fn = Path.GetFileName(tk + "_" + sid.ToString() + "_" + System.Guid.NewGuid().ToString() + exe);
                     string src = Server.MapPath("~/Content/Upload/Resim/" + fn);
 
                     file.SaveAs(src);
 
-                    using (var image = Image.FromFile(src))
+                    try
                     {
-                        var Buyuk = resimboyutlandir.FixedSize(image, 700, 465);
-                        string dest = "~/Content/Upload/Resim/Buyuk/" + fn;
-                        Buyuk.Save(Server.MapPath(dest));
-                        Buyuk.Dispose();
+                        using (var image = Image.FromFile(src))
+                        {
+                            var Buyuk = resimboyutlandir.FixedSize(image, 700, 465);
+                            string dest = "~/Content/Upload/Resim/Buyuk/" + fn;
+                            Buyuk.Save(Server.MapPath(dest));
+                            Buyuk.Dispose();
 
-                        //thumb
-                        var Kucuk = resimboyutlandir.FixedSize(image, 300, 199);
-                        string dummyPath = "~/Content/Upload/Resim/Kucuk/" + fn;
-                        Kucuk.Save(Server.MapPath(dummyPath));
-                        Kucuk.Dispose();
+                            //thumb
+                            var Kucuk = resimboyutlandir.FixedSize(image, 300, 199);
+                            string dummyPath = "~/Content/Upload/Resim/Kucuk/" + fn;
+                            Kucuk.Save(Server.MapPath(dummyPath));
+                            Kucuk.Dispose();
 
 
-                        // These self-assignments keep the posted name, code and order unchanged;
-                        // only the link, id and table code are set from the request.
-                        s.ResimAd = s.ResimAd;
-                        s.ResimLink = fn;
-                        s.icerikId = sid;
-                        s.TabloKodu = tk;
-                        s.IcerikKod = s.IcerikKod;
-                        s.Siralama = s.Siralama;
+                            // These self-assignments keep the posted name, code and order unchanged;
+                            // only the link, id and table code are set from the request.
+                            s.ResimAd = s.ResimAd;
+                            s.ResimLink = fn;
+                            s.icerikId = sid;
+                            s.TabloKodu = tk;
+                            s.IcerikKod = s.IcerikKod;
+                            s.Siralama = s.Siralama;
 
-                        db.ResimSet.Add(s);
+                            db.ResimSet.Add(s);
 
-                        db.SaveChanges();
-                    };
-
-                    // The upload is only needed to produce the copies; it is deleted after the
-                    // using block frees it.
-                    Extension.FileDelete(fn, "~/Content/Upload/Resim/");
+                            db.SaveChanges();
+                        };
+                    }
+                    finally
+                    {
+                        // The upload is only needed to produce the copies; it is deleted after the
+                        // using block frees it, or once it fails to load as an image.
+                        Extension.FileDelete(fn, "~/Content/Upload/Resim/");
+                    }
 
                 }
                 return RedirectToAction("MMResimYukle", "MultiMedya", new { tk = tk, sid = sid });
@@ -87,6 +95,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
 
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult ResimSil(int hbrid, int sid, string tk)
         {
 
@@ -110,6 +119,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
         /// its own, so a failure part way leaves earlier rows deleted. If there are no matching
         /// rows, nothing happens and the user is redirected.
         /// </summary>
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult AllResimSil(int sid, string tk)
         {
             var list = db.ResimSet.Where(x => x.icerikId == sid).Where(x => x.TabloKodu == tk).ToList();
@@ -152,18 +162,23 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
                 return RedirectToAction("/Video");
             }
-            catch
+            catch (Exception e)
             {
+                ModelState.AddModelError("", e.GetBaseException().Message);
                 return View();
             }
         }
 
 
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult VideoSil(int hbrid, int sid, string tk)
         {
             var resim = db.VideoSet.Where(x => x.VideoId == hbrid).FirstOrDefault();
-            // An unknown hbrid passes null to Remove, which throws.
+            if (resim == null)
+            {
+                return HttpNotFound();
+            }
             db.VideoSet.Remove(resim);
             db.SaveChanges();
             return RedirectToAction("/Video");
@@ -193,8 +208,9 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
                 return RedirectToAction("/Video");
             }
-            catch
+            catch (Exception e)
             {
+                ModelState.AddModelError("", e.GetBaseException().Message);
                 var item = db.VideoSet.Where(x => x.VideoId == VideoId).FirstOrDefault();
                 return View(item);
             }

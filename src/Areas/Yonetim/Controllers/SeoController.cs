@@ -39,8 +39,9 @@ namespace LorviVik.Areas.Yonetim.Controllers
                     ModelState.AddModelError("Firmahata", "Daha Önce Özgeçmiş Bilgileri Kayıt işlemi Yapılmıştır. Düzenleme Yapabilirsiniz... ");
                     return RedirectToAction("/Index");
                 }
-                catch
+                catch (Exception e)
                 {
+                    ModelState.AddModelError("", e.GetBaseException().Message);
                     return View();
                 }
             }
@@ -66,19 +67,24 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 db.SaveChanges();
                 return RedirectToAction("/Index");
             }
-            catch
+            catch (Exception e)
             {
+                ModelState.AddModelError("", e.GetBaseException().Message);
                 return View();
             }
         }
 
 
 
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult SeoSil(int id)
         {
-            // With an unknown id, item is null and Remove throws. Deleting the single record
-            // allows a new one to be added.
+            // An unknown id gives 404. Deleting the single record allows a new one to be added.
             var item = db.SeoSet.Where(x => x.SeoId == id).FirstOrDefault();
+            if (item == null)
+            {
+                return HttpNotFound();
+            }
             db.SeoSet.Remove(item);
             db.SaveChanges();
             return RedirectToAction("/Index");

@@ -44,9 +44,9 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 {
                     string fileName = Path.GetFileName(m.File.FileName);
                     string fileExtentionPath = Path.GetExtension(m.File.FileName);
-                    // Name is "<slug of title>_<unix time><original extension>"; the time stamp
+                    // Name is "<slug of title>_<unix time>_<new GUID><original extension>"; the GUID
                     // keeps two sliders with the same title from sharing a file.
-                    sfileName = m.SliderBaslik.ToLower().UrlSeo() + "_" + Extension.UnixTime().ToString() + fileExtentionPath;
+                    sfileName = m.SliderBaslik.ToLower().UrlSeo() + "_" + Extension.UnixTime().ToString() + "_" + Guid.NewGuid().ToString("N") + fileExtentionPath;
                     file.SaveAs(Server.MapPath("~/Content/Upload/Slider/Buyuk/" + sfileName));
                     m.SliderResim = sfileName;
                     SliderSet s = new SliderSet();
@@ -88,19 +88,18 @@ namespace LorviVik.Areas.Yonetim.Controllers
             {
 
                 string sfileName = null;
-                // Loaded before the upload so the old image name is still known once the new one
-                // is set.
-                var silinecekExtent = db.SliderSet.Where(x => x.SliderId == SliderId).FirstOrDefault();
-                if (m.File!=null)
+                // Loaded untracked before the upload, so the old image name is still known once
+                // the row's new one is set.
+                var silinecekExtent = db.SliderSet.AsNoTracking().Where(x => x.SliderId == SliderId).FirstOrDefault();
+                // An upload that fails SliderSet.File's checks is not stored and the current
+                // picture stays.
+                if (m.File!=null && ModelState.IsValid)
                 {
                     string fileName = Path.GetFileName(m.File.FileName);
                     string fileExtentionPath = Path.GetExtension(m.File.FileName);
-                    sfileName = m.SliderBaslik.ToLower().UrlSeo() + "_" + Extension.UnixTime().ToString() + fileExtentionPath;
+                    sfileName = m.SliderBaslik.ToLower().UrlSeo() + "_" + Extension.UnixTime().ToString() + "_" + Guid.NewGuid().ToString("N") + fileExtentionPath;
                     file.SaveAs(Server.MapPath("~/Content/Upload/Slider/Buyuk/" + sfileName));
                     m.SliderResim = sfileName;
-                    // The old image is deleted only after the new file is saved, so a failed
-                    // upload leaves the current picture in place.
-                    Extension.FileDelete(silinecekExtent.SliderResim, "~/Content/Upload/Slider/Buyuk/");
                     SliderSet s = db.SliderSet.Where(gn => gn.SliderId == SliderId).FirstOrDefault();
                     s.YayinDurumu = m.YayinDurumu;
                     s.SliderResim = sfileName;
@@ -114,6 +113,9 @@ namespace LorviVik.Areas.Yonetim.Controllers
                     s.SliderOzetru = m.SliderOzetru;
                     s.SliderLink = m.SliderLink;
                     db.SaveChanges();
+                    // The old image is deleted only after the row points at the new file, so a
+                    // failed upload or save leaves the current picture in place.
+                    Extension.FileDelete(silinecekExtent.SliderResim, "~/Content/Upload/Slider/Buyuk/");
 
 
                 }
@@ -141,7 +143,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
             catch
             {
                 // Any exception returns to the edit form for the same slider instead of the list.
-                return RedirectToAction("SliderDuzenle", "Slider", new { SliderId });
+                return RedirectToAction("SliderDuzenle", "Slider", new { sdrId = SliderId });
             }
 
         }
@@ -149,6 +151,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
         /// <summary>
         /// The image file is deleted before the row, and the row removal is committed last.
         /// </summary>
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult SliderSil(int sdrId)
         {
             var model = db.SliderSet.Where(x => x.SliderId == sdrId).FirstOrDefault();
