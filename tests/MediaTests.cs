@@ -20,15 +20,21 @@ namespace LorviVik.Tests
             }
         }
 
+        /// <summary>A picture's bytes under another extension, and text under a picture's, leave no file in the upload folders.</summary>
+        private void NonPicturesLeaveNoFile(string upload)
+        {
+            int files = Directory.GetFiles(Src + "Content/Upload/Resim/", "*", SearchOption.AllDirectories).Length;
+            Location(site.Post(upload, Upload("a.aspx", Png(10, 10))));
+            site.Post(upload, Upload("c.png", Encoding.ASCII.GetBytes("metin")));
+            Assert.Equal(files, Directory.GetFiles(Src + "Content/Upload/Resim/", "*", SearchOption.AllDirectories).Length);
+        }
+
         [Fact]
         public void ContentPicturesGetTwoCopiesAndOneLead()
         {
             string sid = Sql("INSERT INTO BilgiSet (IcerikKod, TabloKodu, IcerikBaslik) VALUES (77, 'Ha', 'Yeni Ürün'); SELECT LAST_INSERT_ID();");
             string page = $"/Yonetim/MedyaYonetim/ResimYukle?tk=Ha&sid={sid}&kd=77";
-            int files = Directory.GetFiles(Src + "Content/Upload/Resim/", "*", SearchOption.AllDirectories).Length;
-            Location(site.Post($"/Yonetim/MedyaYonetim/ResimEkle?tk=Ha&sid={sid}&kd=77", Upload("a.aspx", Png(10, 10))));
-            site.Post($"/Yonetim/MedyaYonetim/ResimEkle?tk=Ha&sid={sid}&kd=77", Upload("c.png", Encoding.ASCII.GetBytes("metin")));
-            Assert.Equal(files, Directory.GetFiles(Src + "Content/Upload/Resim/", "*", SearchOption.AllDirectories).Length);
+            NonPicturesLeaveNoFile($"/Yonetim/MedyaYonetim/ResimEkle?tk=Ha&sid={sid}&kd=77");
             for (int i = 0; i < 2; i++)
             {
                 Assert.StartsWith("/Yonetim/MedyaYonetim/ResimYukle", Location(site.Post($"/Yonetim/MedyaYonetim/ResimEkle?tk=Ha&sid={sid}&kd=77", Upload("a.png", Png(800, 400)))));
@@ -56,10 +62,7 @@ namespace LorviVik.Tests
         public void GalleryPicturesGetTwoCopiesAndGoTogether()
         {
             string sid = new Random().Next(100000, 999999).ToString();
-            int files = Directory.GetFiles(Src + "Content/Upload/Resim/", "*", SearchOption.AllDirectories).Length;
-            Location(site.Post($"/Yonetim/MultiMedya/ResimEkle?tk=Gl&sid={sid}", Upload("a.aspx", Png(10, 10))));
-            site.Post($"/Yonetim/MultiMedya/ResimEkle?tk=Gl&sid={sid}", Upload("c.png", Encoding.ASCII.GetBytes("metin")));
-            Assert.Equal(files, Directory.GetFiles(Src + "Content/Upload/Resim/", "*", SearchOption.AllDirectories).Length);
+            NonPicturesLeaveNoFile($"/Yonetim/MultiMedya/ResimEkle?tk=Gl&sid={sid}");
             Location(site.Post($"/Yonetim/MultiMedya/ResimEkle?tk=Gl&sid={sid}", Upload("b.png", Png(300, 300), "ResimAd", "Galeri")));
             string link = Sql($"SELECT ResimLink FROM ResimSet WHERE TabloKodu = 'Gl' AND icerikId = {sid}");
             Assert.Equal(new Size(700, 465), SizeOf(Src + "Content/Upload/Resim/Buyuk/" + link));
