@@ -315,7 +315,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
         [ValidateInput(false)]
         public ActionResult IcerikSirala(UrunSiralama ak, string UrunKodu, FormCollection collection)
         {
-            if (UrunKodu.Contains(","))
+            if (UrunKodu != null && UrunKodu.Contains(","))
             {
                 UrunKodu = UrunKodu.Trim();
                 UrunKodu = UrunKodu.Replace(" ", "");
