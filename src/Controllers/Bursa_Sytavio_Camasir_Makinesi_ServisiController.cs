@@ -1,0 +1,10 @@
+namespace LorviVik.Controllers
+{
+    public class Bursa_Sytavio_Camasir_Makinesi_ServisiController : System.Web.Mvc.Controller
+    {
+        public System.Web.Mvc.ActionResult Index()
+        {
+            return View();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace LorviVik.Controllers
+{
+    public class Bursa_Sytavio_Klima_ServisiController : System.Web.Mvc.Controller
+    {
+        public System.Web.Mvc.ActionResult Index()
+        {
+            return View();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace LorviVik.Models
+{
+    public class UrunSiralama{
+        public string UrunKodu { get; set; }
+    }
+}
