@@ -7,7 +7,7 @@ namespace LorviVik.Controllers
     {
         private Models.LorviVikEntities db = new Models.LorviVikEntities();
 
-        public object Index(int? page)
+        public System.Web.Mvc.ActionResult Index(int? page)
         {
             var bilgiler = db.BilgiSet.Where(x => x.BilgiKategoriId == 3).OrderByDescending(x => x.IcerikId).ToList();
             int pageNumber = page ?? 1;
