@@ -28,11 +28,11 @@ namespace LorviVik.Areas.SecurityGuard.Controllers
         {
             DashboardViewModel vm = new DashboardViewModel();
 
-            int tmp;
+            int totalUserCount;
             // Only the total count in the out value is used; the returned page of 20 users is
             // ignored.
-            membershipService.GetAllUsers(0, 20, out tmp);
-            vm.TotalUserCount = tmp.ToString();
+            membershipService.GetAllUsers(0, 20, out totalUserCount);
+            vm.TotalUserCount = totalUserCount.ToString();
             vm.TotalUsersOnlineCount = membershipService.GetNumberOfUsersOnline().ToString();
             vm.TotalRolesCount = roleService.GetAllRoles().Length.ToString();
 

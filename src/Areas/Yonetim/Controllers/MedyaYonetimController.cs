@@ -38,8 +38,8 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 {
 
                     var fileName = Path.GetFileName(file.FileName);
-                    var exe = Path.GetExtension(file.FileName);
-                    if (!Extension.ResimUzantilari.Contains(exe.ToLowerInvariant()))
+                    var extension = Path.GetExtension(file.FileName);
+                    if (!Extension.ResimUzantilari.Contains(extension.ToLowerInvariant()))
                     {
                         return RedirectToAction("ResimYukle", "MedyaYonetim", new { tk = tk, sid = sid, kd = kd });
                     }
@@ -65,7 +65,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
                     // A title like "Yeni Ürün" with a .jpg upload gives a slug, an underscore, the
                     // Unix time, an underscore, a new GUID and ".jpg", so two uploads of the same
                     // title within the same second still get names of their own.
-                    fn = s.ResimAd.UrlSeo() + "_" + Extension.UnixTime() + "_" + Guid.NewGuid().ToString("N") + exe;
+                    fn = s.ResimAd.UrlSeo() + "_" + Extension.UnixTime() + "_" + Guid.NewGuid().ToString("N") + extension;
 
                     string src = Server.MapPath("~/Content/Upload/Resim/" + fn);
 
@@ -84,8 +84,8 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
                             //thumb
                             var Kucuk = resimboyutlandir.FixedSize(image, 300, 140);
-                            string dummyPath = "~/Content/Upload/Resim/Kucuk/" + fn;
-                            Kucuk.Save(Server.MapPath(dummyPath));
+                            string thumbPath = "~/Content/Upload/Resim/Kucuk/" + fn;
+                            Kucuk.Save(Server.MapPath(thumbPath));
                             Kucuk.Dispose();
 
 
@@ -93,9 +93,9 @@ namespace LorviVik.Areas.Yonetim.Controllers
                             int Sayi = 0;
                             // The first picture for a tk/sid pair becomes the lead picture (Siralama
                             // 1); every later one starts at 0.
-                            int byalt = db.ResimSet.Where(x => x.TabloKodu == tk).Where(x => x.icerikId == sid).ToList().Count();
+                            int resimSayisi = db.ResimSet.Where(x => x.TabloKodu == tk).Where(x => x.icerikId == sid).ToList().Count();
 
-                            if (byalt == 0)
+                            if (resimSayisi == 0)
                             {
                                 Sayi = 1;
                             }

@@ -39,13 +39,13 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 {
 
                     var fileName = Path.GetFileName(file.FileName);
-                    var exe = Path.GetExtension(file.FileName);
-                    if (!Extension.ResimUzantilari.Contains(exe.ToLowerInvariant()))
+                    var extension = Path.GetExtension(file.FileName);
+                    if (!Extension.ResimUzantilari.Contains(extension.ToLowerInvariant()))
                     {
                         return RedirectToAction("MMResimYukle", "MultiMedya", new { tk = tk, sid = sid });
                     }
 
-                    fn = Path.GetFileName(tk + "_" + sid.ToString() + "_" + System.Guid.NewGuid().ToString() + exe);
+                    fn = Path.GetFileName(tk + "_" + sid.ToString() + "_" + System.Guid.NewGuid().ToString() + extension);
                     string src = Server.MapPath("~/Content/Upload/Resim/" + fn);
 
                     file.SaveAs(src);
@@ -61,8 +61,8 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
                             //thumb
                             var Kucuk = resimboyutlandir.FixedSize(image, 300, 199);
-                            string dummyPath = "~/Content/Upload/Resim/Kucuk/" + fn;
-                            Kucuk.Save(Server.MapPath(dummyPath));
+                            string thumbPath = "~/Content/Upload/Resim/Kucuk/" + fn;
+                            Kucuk.Save(Server.MapPath(thumbPath));
                             Kucuk.Dispose();
 
 

@@ -43,10 +43,10 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 if (m.File != null)
                 {
                     string fileName = Path.GetFileName(m.File.FileName);
-                    string fileExtentionPath = Path.GetExtension(m.File.FileName);
+                    string fileExtension = Path.GetExtension(m.File.FileName);
                     // Name is "<slug of title>_<unix time>_<new GUID><original extension>"; the GUID
                     // keeps two sliders with the same title from sharing a file.
-                    sfileName = m.SliderBaslik.ToLower().UrlSeo() + "_" + Extension.UnixTime().ToString() + "_" + Guid.NewGuid().ToString("N") + fileExtentionPath;
+                    sfileName = m.SliderBaslik.ToLower().UrlSeo() + "_" + Extension.UnixTime().ToString() + "_" + Guid.NewGuid().ToString("N") + fileExtension;
                     file.SaveAs(Server.MapPath("~/Content/Upload/Slider/Buyuk/" + sfileName));
                     m.SliderResim = sfileName;
                     SliderSet s = new SliderSet();
@@ -96,8 +96,8 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 if (m.File!=null && ModelState.IsValid)
                 {
                     string fileName = Path.GetFileName(m.File.FileName);
-                    string fileExtentionPath = Path.GetExtension(m.File.FileName);
-                    sfileName = m.SliderBaslik.ToLower().UrlSeo() + "_" + Extension.UnixTime().ToString() + "_" + Guid.NewGuid().ToString("N") + fileExtentionPath;
+                    string fileExtension = Path.GetExtension(m.File.FileName);
+                    sfileName = m.SliderBaslik.ToLower().UrlSeo() + "_" + Extension.UnixTime().ToString() + "_" + Guid.NewGuid().ToString("N") + fileExtension;
                     file.SaveAs(Server.MapPath("~/Content/Upload/Slider/Buyuk/" + sfileName));
                     m.SliderResim = sfileName;
                     SliderSet s = db.SliderSet.Where(gn => gn.SliderId == SliderId).FirstOrDefault();
