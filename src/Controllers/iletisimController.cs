@@ -12,7 +12,6 @@ namespace LorviVik.Controllers
         [System.Web.Mvc.HttpPost()]
         public System.Web.Mvc.ActionResult Index(Models.iletisimFormuSet iletisimFormu, System.Web.Mvc.FormCollection collection)
         {
-            int.TryParse(iletisimFormu.IP, out _);
             iletisimFormu.eklemetarihi = System.DateTime.Now;
             try
             {

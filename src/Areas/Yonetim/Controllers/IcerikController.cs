@@ -53,12 +53,6 @@ namespace LorviVik.Areas.Yonetim.Controllers
         {
             try
             {
-                int sayac = db.KategoriSet.OrderByDescending(x => x.KategoriId).ToList().Count();
-                if (sayac != 0)
-                {
-                    var enyuksek = db.KategoriSet.OrderByDescending(x => x.KategoriId).FirstOrDefault();
-                }
-
                 db.KategoriSet.Add(ak);
                 db.SaveChanges();
                 return RedirectToAction("/Kategori");
@@ -327,7 +321,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 int sira = 1;
                 for (int tokensira = 0; tokensira < tokenler.Length; tokensira++)
                 {
-                    var gelen = tokenler[tokensira].ToString();
+                    var gelen = tokenler[tokensira];
                     if (gelen != null && gelen != "")
                     {
                         int deger = Convert.ToInt32(gelen);
@@ -356,7 +350,7 @@ namespace LorviVik.Areas.Yonetim.Controllers
                         sira++;
                     }
                 }
-                int tkodu = Convert.ToInt32(tokenler[0].ToString());
+                int tkodu = Convert.ToInt32(tokenler[0]);
                 var tablokodu = db.BilgiSet.Where(x => x.IcerikId == tkodu).FirstOrDefault();
 
                 string yonlendir = "/Index";

@@ -37,7 +37,6 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 if (file != null)
                 {
 
-                    var fileName = Path.GetFileName(file.FileName);
                     var extension = Path.GetExtension(file.FileName);
                     if (!Extension.ResimUzantilari.Contains(extension.ToLowerInvariant()))
                     {
@@ -204,9 +203,6 @@ namespace LorviVik.Areas.Yonetim.Controllers
 
             try
             {
-                var UrunGetir = db.BilgiSet.Where(x => x.IcerikId == sid).FirstOrDefault();
-
-
                 ak.IcerikKod = kd;
                 // The video gets a generated code; the posted IcerikKod is replaced with kd.
                 ak.VideoKodu = Extension.UrunKodUret();

@@ -38,7 +38,6 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 if (file != null)
                 {
 
-                    var fileName = Path.GetFileName(file.FileName);
                     var extension = Path.GetExtension(file.FileName);
                     if (!Extension.ResimUzantilari.Contains(extension.ToLowerInvariant()))
                     {

@@ -42,7 +42,6 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 // picture.
                 if (m.File != null)
                 {
-                    string fileName = Path.GetFileName(m.File.FileName);
                     string fileExtension = Path.GetExtension(m.File.FileName);
                     // Name is "<slug of title>_<unix time>_<new GUID><original extension>"; the GUID
                     // keeps two sliders with the same title from sharing a file.
@@ -95,7 +94,6 @@ namespace LorviVik.Areas.Yonetim.Controllers
                 // picture stays.
                 if (m.File!=null && ModelState.IsValid)
                 {
-                    string fileName = Path.GetFileName(m.File.FileName);
                     string fileExtension = Path.GetExtension(m.File.FileName);
                     sfileName = m.SliderBaslik.ToLower().UrlSeo() + "_" + Extension.UnixTime().ToString() + "_" + Guid.NewGuid().ToString("N") + fileExtension;
                     file.SaveAs(Server.MapPath("~/Content/Upload/Slider/Buyuk/" + sfileName));
